@@ -325,6 +325,7 @@ using MySql.Data.MySqlClient;
               getDdlCouponVoucherType();
               if (Session["CouponID"] != null)
               {
+                  DdlDescCoupon.ClearSelection();
                   DdlDescCoupon.Items.FindByValue(Session["CouponID"].ToString()).Selected = true;
               }
               scpRadio = "document.getElementsByName(\"ckRdoPromo\")[1].checked = \"true\"; ShowTypeCoupon();";
