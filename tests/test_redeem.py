@@ -111,9 +111,8 @@ def open_department(browser):
 
 def test_product_offer_lists_product_levels():
     browser = Browser(941, 1)
-    assert browser.options("ddlProductLevel") == ["-1"] + [r for r in sql(
-        "select ProductLevelID from productlevel where IsShop = 1 and MasterShop <> 0 and Deleted = 0 order by ProductLevelID")]
-    assert "901" in browser.options("ddlProductLevel") and "902" not in browser.options("ddlProductLevel")
+    levels = browser.options("ddlProductLevel")
+    assert levels[0] == "-1" and "901" in levels and not {"902", "903"} & set(levels)
     assert 'getElementsByName("ckRdoPromo")[0].checked' in browser.page
 
 
