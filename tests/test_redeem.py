@@ -123,6 +123,8 @@ def test_coupon_offer_lists_usable_vouchers_with_session_coupon_selected():
     assert not {"953", "954", "955"} & set(vouchers)
     assert Form(browser.page).values["DdlDescCoupon"] == "952"
     assert 'getElementsByName("ckRdoPromo")[1].checked' in browser.page
+    expired = Browser(942, 2, coupon=953)
+    assert Form(expired.page).values["DdlDescCoupon"] == "-1" and "951" in expired.options("DdlDescCoupon")
 
 
 def test_narrowing_down_lists_active_products_and_set_components_not_yet_in_offer():
@@ -174,5 +176,8 @@ def test_checks_alert_and_change_nothing():
     coupon = Browser(942, 2, coupon=952).post("bntCoupon", DdlDescCoupon="-1")
     assert "alert('กรุณาเลือก รายการ Coupon / Voucher ก่อน');" in coupon.page
     assert Form(coupon.page).values["DdlDescCoupon"] == "952"
+    sql("update voucherdetail set ExpireDate = '2020-01-01' where VoucherTypeID = 952")
+    coupon.post("bntCoupon", DdlDescCoupon="-1")
+    assert "alert('กรุณาเลือก รายการ Coupon / Voucher ก่อน');" in coupon.page
     assert sql("select count(*) from redeempointproduct where RedeemID = 941") == ["1"]
     assert sql("select UpdateBy, CouponVoucherTypeID from redeempointsetting where RedeemID in (941, 942)") == ["1\tNULL", "1\tNULL"]

@@ -40,7 +40,7 @@ using MySql.Data.MySqlClient;
               {
                   getDdlCouponVoucherType();
                   
-                  if (Session["CouponID"] != null)
+                  if (Session["CouponID"] != null && DdlDescCoupon.Items.FindByValue(Session["CouponID"].ToString()) != null)
                   {
                       DdlDescCoupon.Items.FindByValue(Session["CouponID"].ToString()).Selected = true;
                   }
@@ -323,7 +323,7 @@ using MySql.Data.MySqlClient;
           if (DdlDescCoupon.SelectedItem.Value == "-1")
           {
               getDdlCouponVoucherType();
-              if (Session["CouponID"] != null)
+              if (Session["CouponID"] != null && DdlDescCoupon.Items.FindByValue(Session["CouponID"].ToString()) != null)
               {
                   DdlDescCoupon.ClearSelection();
                   DdlDescCoupon.Items.FindByValue(Session["CouponID"].ToString()).Selected = true;
