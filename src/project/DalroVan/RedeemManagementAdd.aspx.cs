@@ -127,11 +127,11 @@ using MySql.Data.MySqlClient;
               {
                   if (ckList == "")
                   {
-                      ckList = "'" + i.Value + "'"; ;
+                      ckList = "'" + i.Value + "'";
                   }
                   else
                   {
-                      ckList = ckList + ",'" + i.Value + "'"; ;
+                      ckList = ckList + ",'" + i.Value + "'";
                   }
               }
           }
