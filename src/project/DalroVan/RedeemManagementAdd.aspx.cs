@@ -54,8 +54,7 @@ using MySql.Data.MySqlClient;
       
       protected void bntOk_Click(object sender, System.EventArgs e)
       {
-          System.Collections.ArrayList ck = new System.Collections.ArrayList();
-          ck = checkedProduct();
+          System.Collections.ArrayList ck = checkedProduct();
           String sql = "";
          
           if (ck.Count > 0)
@@ -182,8 +181,7 @@ using MySql.Data.MySqlClient;
       //Filter สินค้าออก
       public DataTable FilterProduct(DataTable dtProduct)
       {
-          DataTable dtSQL = new DataTable();
-          dtSQL = objDB.List("select * from  redeempointproduct where RedeemID = '" + MySqlHelper.EscapeString(Session["RedeemID"].ToString()) + "'", objConn);
+          DataTable dtSQL = objDB.List("select * from  redeempointproduct where RedeemID = '" + MySqlHelper.EscapeString(Session["RedeemID"].ToString()) + "'", objConn);
           ArrayList arrRedem = new ArrayList();
 
           foreach (DataRow dr in dtSQL.Rows)
@@ -254,9 +252,8 @@ using MySql.Data.MySqlClient;
       #region Tab Policy
       private void IntProductLevel()
       {
-          DataTable dt = new DataTable();
           string sql = "select * from productlevel where IsShop = 1 and MasterShop <> 0 and  Deleted =0 order by ProductLevelID ";
-          dt = objDB.List(sql, objConn);
+          DataTable dt = objDB.List(sql, objConn);
 
           ddlProductLevel.DataValueField = "ProductLevelID";
           ddlProductLevel.DataTextField = "ProductLevelName";
@@ -270,13 +267,12 @@ using MySql.Data.MySqlClient;
 
       private DataTable IntProductGroup(int ProductLevelID)
       {
-          DataTable dt = new DataTable();
           string sql = "select t2.ProductGroupID,t2.ProductGroupName from productlevel t1  \r\n";
           sql = sql + "left join productgroup t2 on t1.productlevelID = t2.productlevelID  \r\n";
           sql = sql + "and t2.Deleted = 0 and t2.ProductGroupActivate = '1'  \r\n";
-          sql = sql + "where t2.ProductLevelID = " + ProductLevelID + "";
+          sql = sql + "where t2.ProductLevelID = " + ProductLevelID;
           sql = sql + " and t1.IsShop = 1 and t1.MasterShop <> 0 and  t1.Deleted =0";
-          dt = objDB.List(sql, objConn);
+          DataTable dt = objDB.List(sql, objConn);
           ddlProGroup.DataValueField = "ProductGroupID";
           ddlProGroup.DataTextField = "ProductGroupName";
           ddlProGroup.DataSource = dt;
@@ -290,14 +286,13 @@ using MySql.Data.MySqlClient;
 
       private void IntProductDept(int ProductGroupID)
       {
-          DataTable dt = new DataTable();
           string sql = "select t3.ProductDeptID,t3.ProductDeptName from productlevel t1  \r\n";
           sql = sql + "left join productgroup t2 on t1.productlevelID = t2.productlevelID and t2.Deleted = 0 and t2.ProductGroupActivate = '1'  \r\n";
           sql = sql + "left join productdept t3  on t2.productgroupid = t3.productgroupid and t3.Deleted = 0 and t3.ProductDeptActivate = '1'  \r\n";
-          sql = sql + "where t3.productgroupid = " + ProductGroupID + "";
+          sql = sql + "where t3.productgroupid = " + ProductGroupID;
           sql = sql + " and t1.IsShop = 1 and t1.MasterShop <> 0 and  t1.Deleted =0  \r\n";
           sql = sql + "order by t2.productlevelID,t2.ProductGroupID,t2.ProductGroupName ";
-          dt = objDB.List(sql, objConn);
+          DataTable dt = objDB.List(sql, objConn);
           ddlProDept.DataValueField = "ProductDeptID";
           ddlProDept.DataTextField = "ProductDeptName";
           ddlProDept.DataSource = dt;
