@@ -32,7 +32,7 @@ using MySql.Data.MySqlClient;
               if (Session["typeRedeem"].ToString().Equals("1")) //typeRedeem product
               {
                   getDetailRedeem(KeyID); //Detail
-                  IntProductLevel(); //product level
+                  InitProductLevel(); //product level
 
                   scpRadio = "document.getElementsByName(\"ckRdoPromo\")[0].checked = \"true\";ShowTypeProduct(); ";
               }
@@ -250,7 +250,7 @@ using MySql.Data.MySqlClient;
       }
       #endregion
       #region Tab Policy
-      private void IntProductLevel()
+      private void InitProductLevel()
       {
           string sql = "select * from productlevel where IsShop = 1 and MasterShop <> 0 and  Deleted =0 order by ProductLevelID ";
           DataTable dt = objDB.List(sql, objConn);
@@ -265,7 +265,7 @@ using MySql.Data.MySqlClient;
           ddlProDept.Visible = false;
       }
 
-      private DataTable IntProductGroup(int ProductLevelID)
+      private DataTable InitProductGroup(int ProductLevelID)
       {
           string sql = "select t2.ProductGroupID,t2.ProductGroupName from productlevel t1  \r\n";
           sql = sql + "left join productgroup t2 on t1.productlevelID = t2.productlevelID  \r\n";
@@ -284,7 +284,7 @@ using MySql.Data.MySqlClient;
           return dt;
       }
 
-      private void IntProductDept(int ProductGroupID)
+      private void InitProductDept(int ProductGroupID)
       {
           string sql = "select t3.ProductDeptID,t3.ProductDeptName from productlevel t1  \r\n";
           sql = sql + "left join productgroup t2 on t1.productlevelID = t2.productlevelID and t2.Deleted = 0 and t2.ProductGroupActivate = '1'  \r\n";
@@ -401,7 +401,7 @@ using MySql.Data.MySqlClient;
           }
           else
           {
-              IntProductGroup(Convert.ToInt32(ddlProductLevel.SelectedItem.Value));
+              InitProductGroup(Convert.ToInt32(ddlProductLevel.SelectedItem.Value));
               ddlProductLevel.Visible = true;
               ddlProGroup.Visible = true;
               ddlProDept.Visible = false;
@@ -422,7 +422,7 @@ using MySql.Data.MySqlClient;
           }
           else
           {
-              IntProductDept(Convert.ToInt32(ddlProGroup.SelectedItem.Value));
+              InitProductDept(Convert.ToInt32(ddlProGroup.SelectedItem.Value));
               ddlProductLevel.Visible = true;
               ddlProDept.Visible = true;
               ddlProDept.Visible = true;
